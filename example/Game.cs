@@ -86,8 +86,12 @@ public static class Game {
         var list = List();
         var shown = list == null ? "none"
             : $"{list.Title}: {string.Join(", ", list.Items)} ({(list.Rect.anchorMin.y == 1f ? "Top" : "Bottom")}{(list.Rect.anchorMin.x == 1f ? "Right" : "Left")})";
-        var green = GamePlayers.Ghosts.Values.Where(ghost => ghost.NameText.color == NameTags.Talking).Select(ghost => ghost.NameText.text);
         return $"sending: {(CatVoice.Transmitting ? "yes" : "no")} | deafened: {(CatVoice.Deafened ? "yes" : "no")} | volume {CatVoice.Volume}"
-            + $" | {CatVoice.Sound}, full to {CatVoice.FullVolumeDistance} m, heard to {CatVoice.HearDistance} m | list: {shown} | green: {string.Join(", ", green)}";
+            + $" | {CatVoice.Sound}, full to {CatVoice.FullVolumeDistance} m, heard to {CatVoice.HearDistance} m | list: {shown} | green: {string.Join(", ", Green())}";
+    }
+
+    /// <summary>The names over the cats that are coloured as talking.</summary>
+    public static string[] Green() {
+        return GamePlayers.Ghosts.Values.Where(ghost => ghost.NameText.color == NameTags.Talking).Select(ghost => ghost.NameText.text).ToArray();
     }
 }

@@ -4,13 +4,11 @@ using System;
 using System.IO;
 using System.Linq;
 using CatLib.Core;
-using CatLib.Game;
 using CatLib.Game.Events;
 using CatLib.Net;
 using CatLib.UI;
 using CatLib.Voice;
 using Purr.Example;
-using Purr.Scene;
 using Xunit;
 
 /// <summary>Each job of the plugin, as BepInEx loads it and the game runs its frames.</summary>
@@ -144,13 +142,13 @@ public sealed class JobTests : GameTest {
 
         Game.Frame("talk 2");
         Game.Frame("V");
-        Assert.Equal(new[] { "Tom" }, Green());
+        Assert.Equal(new[] { "Tom" }, Game.Green());
         Game.Frame("talk 3");
-        Assert.Equal(new[] { "Kitty" }, Green());
+        Assert.Equal(new[] { "Kitty" }, Game.Green());
 
         Controller.Settings.NameTags.LocalValue = false;
         Game.Frame("");
-        Assert.Empty(Green());
+        Assert.Empty(Game.Green());
     }
 
     [Fact]
@@ -161,15 +159,11 @@ public sealed class JobTests : GameTest {
         foreach (var leave in new[] { BootstrapEvents.LevelLoadStarted, BootstrapEvents.GameRestartStarted, BootstrapEvents.MainMenuLoaded }) {
             Game.Frame("");
             Assert.NotNull(Game.List());
-            Assert.NotEmpty(Green());
+            Assert.NotEmpty(Game.Green());
 
             leave!();
             Assert.Null(Game.List());
-            Assert.Empty(Green());
+            Assert.Empty(Game.Green());
         }
-    }
-
-    private static string[] Green() {
-        return GamePlayers.Ghosts.Values.Where(ghost => ghost.NameText.color == NameTags.Talking).Select(ghost => ghost.NameText.text).ToArray();
     }
 }
