@@ -14,7 +14,7 @@ using UnityEngine;
 /// </summary>
 public sealed class NameTags {
     /// <summary>The colour the name over a talking cat goes to.</summary>
-    public static readonly Color Talking = new UnityEngine.Color(0.55f, 0.95f, 0.55f);
+    public static readonly Color Talking = new Color(0.55f, 0.95f, 0.55f);
 
     private readonly CatLogger _log;
     /// <summary>
