@@ -28,8 +28,6 @@ public sealed class PurrPlugin : BasePlugin {
     public override void Load() {
         var log = CatLogger.From(Log);
         var settings = CatSettings.For(this);
-        // The count is taken once, before anything else, and is only used for the log line.
-        var loaded = settings.Texts.Count;
 
         // Other players are accepted only with the exact version and the same minor rule.
         CatNetwork.Declare(this, SessionPolicy.ExactVersion, VersionRule.SameMinor);
@@ -43,6 +41,6 @@ public sealed class PurrPlugin : BasePlugin {
         BootstrapEvents.GameRestartStarted += Controller.Forget;
         BootstrapEvents.MainMenuLoaded += Controller.Forget;
 
-        log.Info($"Purr! {PluginMeta.Version} loaded with {loaded} translated text(s) in {string.Join(", ", settings.Texts.Languages)}");
+        log.Info($"Purr! {PluginMeta.Version} loaded with {settings.Texts.Count} translated text(s) in {string.Join(", ", settings.Texts.Languages)}");
     }
 }
