@@ -41,6 +41,6 @@ public sealed class PurrPlugin : BasePlugin {
         BootstrapEvents.GameRestartStarted += Controller.Forget;
         BootstrapEvents.MainMenuLoaded += Controller.Forget;
 
-        log.Info($"Purr! {PluginMeta.Version} loaded with {settings.Texts.Count} translated text(s) in {string.Join(", ", settings.Texts.Languages)}");
+        log.Info($"{PluginMeta.Name} {PluginMeta.Version} loaded with {settings.Texts.Count} translated text(s) in {string.Join(", ", settings.Texts.Languages)}");
     }
 }
