@@ -14,11 +14,11 @@ public sealed partial class SpeakersView {
 
     public const float Margin = 24f;
 
-    private CountList? _list;
     /// <summary>
     /// The list is hidden, not destroyed, between frames, so the next Show uses the same one unless
     /// Destroy ran in between.
     /// </summary>
+    private CountList? _list;
     private IntPtr _hudPointer;
 
     /// <summary>Whether the list is on the screen right now.</summary>
